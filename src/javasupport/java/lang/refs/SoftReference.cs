@@ -1,0 +1,35 @@
+using System;
+
+namespace java.lang.refs
+{
+    public class SoftReference : Reference
+    {
+        private DateTime timestamp;
+        public SoftReference(Object referent)
+            : base(referent)
+        {
+            timestamp = DateTime.Now;
+        }
+
+        public override Object Get()
+        {
+            Object o = base.Get();
+            if (o != null)
+                timestamp = DateTime.Now;
+            return o;
+        }
+
+        /**
+        * Valid referents for soft references are supposed to stay
+        * reachable until memory is low.
+        */
+        public override bool Expired
+        {
+            get
+            {
+                TimeSpan span = DateTime.Now.Subtract(timestamp);
+                return span.TotalMinutes > 60;
+            }
+        }
+    }
+}
