@@ -73,6 +73,7 @@ namespace java.lang.refs
                     refsToCheck = new ArrayList();
                     var qmgr = new QueueMgr();
                     Thread th = new Thread(qmgr.Run);
+                    th.IsBackground = true;
                     th.Start();
                 }
                 refsToCheck.Add(this);

@@ -9,6 +9,7 @@ namespace java.lang.refs
             : base(referent)
         {
             timestamp = DateTime.Now;
+            enqueue();
         }
 
         public override Object Get()
