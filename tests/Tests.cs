@@ -62,10 +62,14 @@ namespace tests
             Assert.False(r.Expired);
             Age(r, 59);
             Assert.False(r.Expired);
-            Age(r, 61);
-            Assert.True(r.Expired);
-            Assert.Equal("value", r.Get());
-            Assert.False(r.Expired);
+            // Hold the clean-up thread's lock so it cannot clear the aged reference before Get().
+            lock (typeof(Reference).GetField("locker", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+            {
+                Age(r, 61);
+                Assert.True(r.Expired);
+                Assert.Equal("value", r.Get());
+                Assert.False(r.Expired);
+            }
 
             r.clear();
             Age(r, 61);
