@@ -71,8 +71,7 @@ namespace java.lang.refs
             lock (locker) {
                 if (refsToCheck == null) {
                     refsToCheck = new ArrayList();
-                    var qmgr = new QueueMgr();
-                    Thread th = new Thread(qmgr.Run);
+                    Thread th = new Thread(new QueueMgr().Run);
                     th.IsBackground = true;
                     th.Start();
                 }

@@ -28,8 +28,7 @@ namespace java.lang.refs
         {
             get
             {
-                TimeSpan span = DateTime.Now.Subtract(timestamp);
-                return span.TotalMinutes > 60;
+                return DateTime.Now.Subtract(timestamp).TotalMinutes > 60;
             }
         }
     }
